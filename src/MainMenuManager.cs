@@ -151,13 +151,13 @@ public class MainMenuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the lock image of the first N levels, where N comes from "totallevels". With 0, as on
-    /// a fresh install, every level stays locked; with 3, lockImgs[0] to lockImgs[2] are hidden.
+    /// Hides the lock image of the first N levels, where N comes from "totallevels". With nothing
+    /// stored, as on a fresh install, level 1 is open; with 3, lockImgs[0] to lockImgs[2] are hidden.
     /// </summary>
     private void unlockLevels()
     {
 
-        int lockedLevels = PlayerPrefs.GetInt("totallevels", 0);
+        int lockedLevels = PlayerPrefs.GetInt("totallevels", 1);
         for (int i = 0; i < lockedLevels; i++)
         {
             lockImgs[i].SetActive(false);
@@ -256,7 +256,7 @@ public class MainMenuManager : MonoBehaviour
         if (SoundManager.instance != null)
             SoundManager.instance.playGenralButtonSound();
         loading.SetActive(true);
-
+        SceneManager.LoadScene(1);
 
     }
 
@@ -272,8 +272,8 @@ public class MainMenuManager : MonoBehaviour
 
 
     /// <summary>
-    /// The garage scroll has three stops. Values up to 0.5 move to 0.5 and values above move to 1,
-    /// so 0 goes to 0.5 and then to 1. At 1 nothing changes.
+    /// The garage scroll has three stops. Values below 0.5 move to 0.5 and values from 0.5 move to 1,
+    /// so 0 goes to 0.5 and then to 1. At 1 nothing changes. vCounter follows the vehicle shown.
     /// </summary>
     public void nextItem()
     {
@@ -282,15 +282,16 @@ public class MainMenuManager : MonoBehaviour
 
         if (scrollValue.GetComponent<Scrollbar>().value >= 0 && scrollValue.GetComponent<Scrollbar>().value < 1)
         {
-            if (scrollValue.GetComponent<Scrollbar>().value <= 0.5f)
+            if (scrollValue.GetComponent<Scrollbar>().value < 0.5f)
             {
                 scrollValue.GetComponent<Scrollbar>().value = 0.5f;
             }
-            else if (scrollValue.GetComponent<Scrollbar>().value > 0.5f)
+            else if (scrollValue.GetComponent<Scrollbar>().value >= 0.5f)
             {
                 scrollValue.GetComponent<Scrollbar>().value = 1;
             }
         }
+        vCounter = (int)(scrollValue.GetComponent<Scrollbar>().value * (totalVehicles - 1));
 
 
 
@@ -298,7 +299,7 @@ public class MainMenuManager : MonoBehaviour
 
     /// <summary>
     /// The mirror of nextItem: values above 0.5 move to 0.5, others move to 0, and at 0 nothing
-    /// changes.
+    /// changes. vCounter follows the vehicle shown.
     /// </summary>
     public void previousItem()
     {
@@ -318,6 +319,7 @@ public class MainMenuManager : MonoBehaviour
                 scrollValue.GetComponent<Scrollbar>().value = 0.5f;
             }
         }
+        vCounter = (int)(scrollValue.GetComponent<Scrollbar>().value * (totalVehicles - 1));
 
 
     }
