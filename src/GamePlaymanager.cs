@@ -22,10 +22,9 @@ public class GamePlaymanager : MonoBehaviour {
     public bool isfirefighting;
     public bool pickPatient;
     /********************************************************************************/
-    // Use this for initialization
-    void Start () {
-        // Set in Start, not Awake, so a Start method on another object that reads this field could
-        // run before it has been assigned.
+    //Awake can be used to initialize any variables or game state before the game starts.
+    void Awake () {
+        // Set in Awake, ahead of any Start that reads it, such as LevelsManager's.
         _instance = this;
 	}
 	

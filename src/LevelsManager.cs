@@ -205,7 +205,7 @@ public class LevelsManager : MonoBehaviour {
                 ActivitiesLimit = 1;
                 GamePlayUI._instance.timer.GetComponent<Timer>().minutes = 1;
                 GamePlayUI._instance.timer.GetComponent<Timer>().seconds = 30;
-                // The police levels turn on the siren sound, except for level 9.
+                // The police levels turn on the siren sound.
                 GamePlaymanager._instance.sirensound.SetActive(true);
                 GamePlaymanager._instance.policeCar.transform.position = characterSpawnPoint[6].transform.position;
                 levels[6].SetActive(true);
@@ -225,6 +225,7 @@ public class LevelsManager : MonoBehaviour {
                 ActivitiesLimit = 3;
                 GamePlayUI._instance.timer.GetComponent<Timer>().minutes = 3;
                 GamePlayUI._instance.timer.GetComponent<Timer>().seconds = 30;
+                GamePlaymanager._instance.sirensound.SetActive(true);
                 GamePlaymanager._instance.policeCar.transform.position = characterSpawnPoint[8].transform.position;
                 levels[8].SetActive(true);
               

@@ -24,11 +24,10 @@ public class SoundManager : MonoBehaviour
     public AudioClip waterspray;
 
 
-    // Use this for initialization
-    void Start()
+    //Awake can be used to initialize any variables or game state before the game starts.
+    void Awake()
     {
-        // Assigned in Start, so instance is still null for scripts that run before this Start.
-        // Callers guard against that.
+        // Assigned in Awake, ahead of any Start that reads it, such as GamePlayUI's.
         instance = this;
 
     }
