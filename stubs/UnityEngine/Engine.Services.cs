@@ -11,11 +11,10 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
         public static float timeScale = 1f;
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public static class Input
     {

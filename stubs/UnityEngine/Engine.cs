@@ -38,7 +38,6 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             now += Time.deltaTime;
-            Time.time = (float)now;
             foreach (var script in Scripts().Where(s => !s.started))
                 if (Live(script))
                 {
