@@ -22,7 +22,7 @@ public class GamePlaymanager : MonoBehaviour {
     public bool isfirefighting;
     public bool pickPatient;
     /********************************************************************************/
-    //Awake can be used to initialize any variables or game state before the game starts.
+    // Use this for initialization
     void Awake () {
         // Set in Awake, ahead of any Start that reads it, such as LevelsManager's.
         _instance = this;

@@ -24,7 +24,7 @@ public class SoundManager : MonoBehaviour
     public AudioClip waterspray;
 
 
-    //Awake can be used to initialize any variables or game state before the game starts.
+    // Use this for initialization
     void Awake()
     {
         // Assigned in Awake, ahead of any Start that reads it, such as GamePlayUI's.
