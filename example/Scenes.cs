@@ -41,12 +41,19 @@ public static class Scenes
                 field.SetValue(sound, new AudioClip { name = field.Name });
     }
 
-    static void Menu()
+    // Every scene has the sound manager, then a canvas holding the scene's screen script.
+    static T Screen<T>() where T : MonoBehaviour, new()
     {
         Sound();
-        var canvas = Make("Canvas");
-        var menu = canvas.AddComponent<MainMenuManager>();
-        screen = menu;
+        var script = Make("Canvas").AddComponent<T>();
+        screen = script;
+        return script;
+    }
+
+    static void Menu()
+    {
+        var menu = Screen<MainMenuManager>();
+        var canvas = menu.gameObject;
         menu.mainMenuPanel = Make("MainMenuPanel", canvas);
         menu.levelSelectionPanel = Make("LevelSelectionPanel", canvas, false);
         menu.lockImgs = new GameObject[10];
@@ -63,10 +70,8 @@ public static class Scenes
 
     static void Gameplay()
     {
-        Sound();
-        var canvas = Make("Canvas");
-        var ui = canvas.AddComponent<GamePlayUI>();
-        screen = ui;
+        var ui = Screen<GamePlayUI>();
+        var canvas = ui.gameObject;
         ui.pauseBtn = Make("PauseBtn", canvas);
         ui.objectivPanel = Make("ObjectivPanel", canvas);
         var objective = Make("Objective", ui.objectivPanel);

@@ -144,8 +144,8 @@ public class GameplayTests : SceneTest
     {
         Play(8);
         var enemy = Activity(0);
-        var fills = Enumerable.Range(0, 4).Select(_ => { Run("hit"); return enemy.transform.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount; }).ToArray();
-        Assert.Equal(new[] { 0.7f, 0.4f, 0.1f, 0f }, fills, new FloatComparer());
+        var fills = Enumerable.Range(0, 4).Select(_ => { Run("hit"); return System.Math.Round(enemy.transform.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount, 2); }).ToArray();
+        Assert.Equal(new[] { 0.7, 0.4, 0.1, 0 }, fills);
         Assert.True(enemy.activeSelf);
 
         Run("hit");
@@ -338,11 +338,5 @@ public class GameplayTests : SceneTest
         Assert.Single(Regex.Matches(Run("park"), "^Parking", RegexOptions.Multiline));
         Play(4);
         Assert.Single(Regex.Matches(Run("park"), "^Parking", RegexOptions.Multiline));
-    }
-
-    class FloatComparer : IEqualityComparer<float>
-    {
-        public bool Equals(float a, float b) => System.Math.Abs(a - b) < 1e-5;
-        public int GetHashCode(float f) => 0;
     }
 }

@@ -149,7 +149,7 @@ namespace UnityEngine
             Awaken();
         }
 
-        static List<MonoBehaviour> Scripts() => objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).ToList();
+        static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         static bool Live(MonoBehaviour script) => script.enabled && script.gameObject.activeInHierarchy;
     }
