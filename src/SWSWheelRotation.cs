@@ -12,9 +12,8 @@ public class SWSWheelRotation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // rotation.x is a quaternion component between -1 and 1. The spin is therefore about 500
-        // degrees per second around local X.
-        this.gameObject.transform.Rotate((this.transform.rotation.x + Time.deltaTime * 500),
+        // About 500 degrees per second around local X.
+        this.gameObject.transform.Rotate((Time.deltaTime * 500),
                                                                                                             0,
                                                                                                            0);
     }

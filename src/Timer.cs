@@ -21,14 +21,14 @@ public class Timer : MonoBehaviour
         timerTxt.text = minutes.ToString() + ":" + seconds.ToString();
 
         // Example: 1 minute and 1 second shows "1:0" and then becomes 0:60. The level fails on
-        // reaching 0:0.
-        if (seconds == 0 && minutes > 0)
+        // reaching 0:0. Whole minutes with 0 seconds pass through -1 first, hence <= 0.
+        if (seconds <= 0 && minutes > 0)
         {
             minutes--;
             seconds = 60;
         }
 
-        if (minutes == 0 && seconds == 0)
+        if (minutes == 0 && seconds <= 0)
         {
             GamePlaymanager._instance.levelFail();
 

@@ -50,9 +50,8 @@ public class TrafficManager : MonoBehaviour
                 for (int k = 0; k < trafficSet[i].transform.GetChild(j).transform.childCount; k++)
                 {
                     // Turns every child of each vehicle, inactive ones included, about local X.
-                    // That is 90 degrees per second, plus up to one degree per frame from
-                    // rotation.x.
-                    trafficSet[i].transform.GetChild(j).transform.GetChild(k).transform.Rotate(new Vector3(trafficSet[i].transform.GetChild(j).transform.GetChild(k).transform.rotation.x + 90 * Time.deltaTime,
+                    // That is 90 degrees per second.
+                    trafficSet[i].transform.GetChild(j).transform.GetChild(k).transform.Rotate(new Vector3(90 * Time.deltaTime,
                                                                                                                                                                   0,
                                                                                                                                                                  0));
 

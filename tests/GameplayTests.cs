@@ -88,6 +88,14 @@ public class GameplayTests : SceneTest
         Assert.Equal("0:0", TimerText);
         Assert.True(Find("failPanel").activeSelf);
         Assert.Single(Regex.Matches(output, "^fail", RegexOptions.Multiline));
+
+        // Whole minutes: 1:0 runs out after 61 ticks as well.
+        Play(1);
+        var timer = Find("Timer").GetComponent<Timer>();
+        (timer.minutes, timer.seconds) = (1, 0);
+        Run("click skipObjective", "wait 61.5");
+        Assert.Equal("0:0", TimerText);
+        Assert.True(Find("failPanel").activeSelf);
     }
 
     [Fact]
