@@ -35,7 +35,7 @@ public class GameplayTests : SceneTest
     [InlineData(2, "FireTruck", 2, 60, 12f)]
     [InlineData(6, "Ambulance", 4, 30, 7f)]
     [InlineData(9, "PoliceCar", 3, 30, 6f)]
-    public void G1_LevelSetsUpItsVehicleTimerActivitiesAndCamera(int level, string vehicle, int minutes, int seconds, float distance)
+    public void LevelSetsUpItsVehicleTimerActivitiesAndCamera(int level, string vehicle, int minutes, int seconds, float distance)
     {
         Play(level);
         var car = Find(vehicle);
@@ -62,7 +62,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G2_ObjectiveTypesOneCharacterEveryTenthOfASecondThenSkipStartsTheTimer()
+    public void ObjectiveTypesOneCharacterEveryTenthOfASecondThenSkipStartsTheTimer()
     {
         Play(1);
         Run("wait 1");
@@ -77,7 +77,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G3_TimerStepsMinutesAndFailsOnceAtZero()
+    public void TimerStepsMinutesAndFailsOnceAtZero()
     {
         Play(1);
         Run("click skipObjective", "wait 59.5");
@@ -99,7 +99,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G4_FireTruckSpraysUntilTheFireIsOutThenMovesToTheNextFireAndWins()
+    public void FireTruckSpraysUntilTheFireIsOutThenMovesToTheNextFireAndWins()
     {
         Play(2);
         var truck = Find("FireTruck");
@@ -129,7 +129,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G5_AmbulancePicksThePatientUpThenMovesOnAndWins()
+    public void AmbulancePicksThePatientUpThenMovesOnAndWins()
     {
         Play(5);
         var ambulance = Find("Ambulance");
@@ -148,7 +148,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G6_FifthRamDestroysTheEnemyCar()
+    public void FifthRamDestroysTheEnemyCar()
     {
         Play(8);
         var enemy = Activity(0);
@@ -169,7 +169,7 @@ public class GameplayTests : SceneTest
     [InlineData(1, 0, true)]
     [InlineData(4, 0, true)]
     [InlineData(7, 9, false)]
-    public void G7_WinRaisesTheLevelOnceAndKeepsTheHighest(int level, int totalBefore, bool rateUs)
+    public void WinRaisesTheLevelOnceAndKeepsTheHighest(int level, int totalBefore, bool rateUs)
     {
         PlayerPrefs.SetInt("totallevels", totalBefore);
         var output = Win(level);
@@ -190,7 +190,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G8_FailShowsItsPanelOnceThenAdAndFrozenTime()
+    public void FailShowsItsPanelOnceThenAdAndFrozenTime()
     {
         Play(1);
         Run("click skipObjective");
@@ -209,7 +209,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G9_PauseStopsTheTimerAndResumeStartsItAgain()
+    public void PauseStopsTheTimerAndResumeStartsItAgain()
     {
         Play(1);
         Run("click skipObjective", "click pause", "wait 5");
@@ -221,7 +221,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G10_RestartsReplayTheSameLevelAndExitsReachTheMenu()
+    public void RestartsReplayTheSameLevelAndExitsReachTheMenu()
     {
         Play(3);
         Run("click skipObjective", "click pause", "click pauseRestart");
@@ -246,7 +246,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G11_RateUsAndStoreButtons()
+    public void RateUsAndStoreButtons()
     {
         Win(1);
         var output = Run("click rateUS");
@@ -263,7 +263,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G12_CameraFollowsTheVehicleAtItsDistanceAndHeight()
+    public void CameraFollowsTheVehicleAtItsDistanceAndHeight()
     {
         Play(1);
         Run("wait 5");
@@ -274,7 +274,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G13_TrafficReleasesCarsEveryFiveSecondsAndTheNavigationCarLoops()
+    public void TrafficReleasesCarsEveryFiveSecondsAndTheNavigationCarLoops()
     {
         Play(1);
         var set = Find("TrafficSet1").transform;
@@ -304,7 +304,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G14_CharactersRunAlongZAndShowTheirHealth()
+    public void CharactersRunAlongZAndShowTheirHealth()
     {
         Play(1);
         var start = Find("Pedestrian").transform.position.z;
@@ -318,7 +318,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G15_EachSoundCallPlaysItsClip()
+    public void EachSoundCallPlaysItsClip()
     {
         Play(1);
         var sounds = SoundManager.instance;
@@ -340,7 +340,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G16_FireTruckLogsTheParkingSpotItEnters()
+    public void FireTruckLogsTheParkingSpotItEnters()
     {
         Play(1);
         Assert.Single(Regex.Matches(Run("park"), "^Parking", RegexOptions.Multiline));

@@ -9,7 +9,7 @@ public class MenuTests : SceneTest
     static bool Locked(int level) => Find(level.ToString()).transform.GetChild(0).gameObject.activeSelf;
 
     [Fact]
-    public void M1_FreshInstallOpensOnMainMenuWithLevelOneOpen()
+    public void FreshInstallOpensOnMainMenuWithLevelOneOpen()
     {
         Load(0);
         Assert.True(Find("MainMenuPanel").activeSelf);
@@ -20,7 +20,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M1_OpenLevelsFollowTotalLevelsCappedAtTen()
+    public void OpenLevelsFollowTotalLevelsCappedAtTen()
     {
         PlayerPrefs.SetInt("totallevels", 3);
         Load(0);
@@ -33,7 +33,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M1_LevelSelectionFlagIsUsedOnce()
+    public void LevelSelectionFlagIsUsedOnce()
     {
         PlayerPrefs.SetInt("levelselection", 1);
         Load(0);
@@ -46,7 +46,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M2_PlayShowsLevelSelectionWithSoundAndAd()
+    public void PlayShowsLevelSelectionWithSoundAndAd()
     {
         Load(0);
         var output = Run("click play");
@@ -57,7 +57,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M3_LevelButtonStoresItsNumberAndOtherNamesLeaveIt()
+    public void LevelButtonStoresItsNumberAndOtherNamesLeaveIt()
     {
         Load(0);
         Run("click play", "click currentLevelNo 7");
@@ -67,7 +67,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M4_NextWithNothingChosenLoadsLevelOne()
+    public void NextWithNothingChosenLoadsLevelOne()
     {
         Load(0);
         var output = Run("click play", "click Next");
@@ -79,7 +79,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M5_BackReturnsToMainMenu()
+    public void BackReturnsToMainMenu()
     {
         Load(0);
         Run("click play", "click backLevelSelection");
@@ -88,7 +88,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M6_GarageStepsThroughItsStopsBothWaysAndSelectsTheVehicleShown()
+    public void GarageStepsThroughItsStopsBothWaysAndSelectsTheVehicleShown()
     {
         Load(0);
         Run("click goToItems");
@@ -106,7 +106,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M7_BackKeyOpensExitPanelWithOneAdThenNoClosesAndYesQuits()
+    public void BackKeyOpensExitPanelWithOneAdThenNoClosesAndYesQuits()
     {
         Load(0);
         var output = Run("key Escape", "key Escape");
@@ -125,7 +125,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M8_LinkButtonsOpenStorePages()
+    public void LinkButtonsOpenStorePages()
     {
         Load(0);
         var buttons = typeof(MainMenuManager).GetMethods().Select(m => m.Name)
@@ -136,7 +136,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M9_RestoreAndRemoveAdsLogWithButtonSound()
+    public void RestoreAndRemoveAdsLogWithButtonSound()
     {
         Load(0);
         var output = Run("click restore", "click removeAds");
