@@ -13,7 +13,7 @@ public class LevelsManager : MonoBehaviour {
     public int ActivitiesLimit;
     public int activityCounter;
 
-    ParticleSystem ps;
+    ParticleSystem fireParticle;
    
     float hSliderValue;
     bl_MiniMapItem[] mmi;
@@ -34,8 +34,8 @@ public class LevelsManager : MonoBehaviour {
             GamePlaymanager._instance.camera.GetComponent<EVP.VehicleCameraController>().smoothFollowSettings.distance = 12f;
             GamePlaymanager._instance.camera.GetComponent<EVP.VehicleCameraController>().smoothFollowSettings.height = 4f;
             GamePlaymanager._instance.camera.GetComponent<EVP.VehicleCameraController>().smoothFollowSettings.viewHeightRatio = 0.07f;
-            // Only the fire truck levels need a fire particle. Update reads ps only while the fire
-            // truck is active.
+            // Only the fire truck levels need a fire particle. Update reads fireParticle only while the
+            // fire truck is active.
             setCurrentParticle();
         }
         else if(PlayerPrefs.GetInt("levelno") == 4 || PlayerPrefs.GetInt("levelno") == 5 || PlayerPrefs.GetInt("levelno") == 6)
@@ -64,7 +64,7 @@ public class LevelsManager : MonoBehaviour {
     {
         // Expects activity > child 0 > child 0 to hold the fire ParticleSystem. The stored level
         // number is 1-based, and the array is indexed from 0.
-        ps = levels[PlayerPrefs.GetInt("levelno")-1].transform.GetChild(activityCounter).
+        fireParticle = levels[PlayerPrefs.GetInt("levelno")-1].transform.GetChild(activityCounter).
             transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<ParticleSystem>();
 
         levels[PlayerPrefs.GetInt("levelno") - 1].transform.GetChild(activityCounter).gameObject.SetActive(true);
@@ -73,7 +73,7 @@ public class LevelsManager : MonoBehaviour {
     {
         if (GamePlaymanager._instance.fireTruck.activeSelf)
         {
-            var main = ps.main;
+            var main = fireParticle.main;
             if (GamePlaymanager._instance.isfirefighting)
             {
                 // Each frame the fire's start size drops by 0.05 while spraying. A size of 2 takes

@@ -85,10 +85,10 @@ public class NavMeshTrafficAI : MonoBehaviour
             if (isStopedByCharacter)
             {
                 this.gameObject.GetComponent<NavMeshAgent>().enabled = false;
-                SWSWheelRotation[] swsWrr = this.GetComponentsInChildren<SWSWheelRotation>();
-                foreach (SWSWheelRotation swsr in swsWrr)
+                SWSWheelRotation[] wheelRotations = this.GetComponentsInChildren<SWSWheelRotation>();
+                foreach (SWSWheelRotation wheelRotation in wheelRotations)
                 {
-                    swsr.enabled = false;
+                    wheelRotation.enabled = false;
                 }
             }
         }
@@ -105,10 +105,10 @@ public class NavMeshTrafficAI : MonoBehaviour
 
             isStopedByCharacter = false;
 
-            SWSWheelRotation[] swsWrr = this.GetComponentsInChildren<SWSWheelRotation>();
-            foreach (SWSWheelRotation swsr in swsWrr)
+            SWSWheelRotation[] wheelRotations = this.GetComponentsInChildren<SWSWheelRotation>();
+            foreach (SWSWheelRotation wheelRotation in wheelRotations)
             {
-                swsr.enabled = true;
+                wheelRotation.enabled = true;
             }
 
         }

@@ -14,13 +14,13 @@ public class PlayerHealth : MonoBehaviour {
 
 
     /// <summary>
-    /// The fill is current over max: ch 30 and mh 120 give 0.25. An mh of 0 gives an infinite or
-    /// NaN fill.
+    /// The fill is current over max: currentHealth 30 and maxHealth 120 give 0.25. A maxHealth of 0
+    /// gives an infinite or NaN fill.
     /// </summary>
-    public void showCurrentHealth(float ch,float mh)
+    public void showCurrentHealth(float currentHealth,float maxHealth)
     {
-      ch = ch / mh;
-      this.GetComponent<Image>().fillAmount = ch;
+      currentHealth = currentHealth / maxHealth;
+      this.GetComponent<Image>().fillAmount = currentHealth;
     }
 
 }

@@ -51,8 +51,8 @@ public class PoliceCarActivity : MonoBehaviour
 
             ContactPoint conpoint = other.contacts[0];
             Vector3 vv = conpoint.point;
-            GameObject hd = Instantiate(hitparticle, vv, Quaternion.identity);
-            Destroy(hd, 0.3f);
+            GameObject hitEffect = Instantiate(hitparticle, vv, Quaternion.identity);
+            Destroy(hitEffect, 0.3f);
 
 
         }
