@@ -85,7 +85,7 @@ public class GamePlaymanager : MonoBehaviour {
             }
             // A zero delay still defers the call through Invoke, so it does not happen inside this
             // step.
-            Invoke("levelEndDelay", 00f);
+            Invoke("levelEndDelay", 0f);
         }
 
     }

@@ -14,8 +14,7 @@ public class LevelsManager : MonoBehaviour {
     public int activityCounter;
 
     ParticleSystem fireParticle;
-   
-    float hSliderValue;
+
     bl_MiniMapItem[] mmi;
     /*********************************** Unity Functions *********************************/
     // Use this for initialization
@@ -85,9 +84,7 @@ public class LevelsManager : MonoBehaviour {
                     // While spraying, the camera follows the water pipe. The next activity sets it
                     // back to the truck.
                     GamePlaymanager._instance.camera.GetComponent<EVP.VehicleCameraController>().target = GamePlaymanager._instance.waterPipe.transform;
-                    hSliderValue = main.startSize.constant;
-                    hSliderValue = hSliderValue - 0.05f;
-                    main.startSize = hSliderValue;
+                    main.startSize = main.startSize.constant - 0.05f;
 
                 }
             }

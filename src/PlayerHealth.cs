@@ -19,8 +19,7 @@ public class PlayerHealth : MonoBehaviour {
     /// </summary>
     public void showCurrentHealth(float currentHealth,float maxHealth)
     {
-      currentHealth = currentHealth / maxHealth;
-      this.GetComponent<Image>().fillAmount = currentHealth;
+      this.GetComponent<Image>().fillAmount = currentHealth / maxHealth;
     }
 
 }

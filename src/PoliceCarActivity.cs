@@ -49,9 +49,7 @@ public class PoliceCarActivity : MonoBehaviour
 			other.gameObject.transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Image> ().fillAmount = enemycarhealth;
 
 
-            ContactPoint conpoint = other.contacts[0];
-            Vector3 vv = conpoint.point;
-            GameObject hitEffect = Instantiate(hitparticle, vv, Quaternion.identity);
+            GameObject hitEffect = Instantiate(hitparticle, other.contacts[0].point, Quaternion.identity);
             Destroy(hitEffect, 0.3f);
 
 
