@@ -89,7 +89,7 @@ public class GameplayTests : SceneTest
         Assert.True(Find("failPanel").activeSelf);
         Assert.Single(Regex.Matches(output, "^fail", RegexOptions.Multiline));
 
-        // Whole minutes: 1:0 runs out after 61 ticks as well.
+        // Whole minutes: 1:0 rolls over to 0:60 and fails at 0:0 after 61 ticks.
         Play(1);
         var timer = Find("Timer").GetComponent<Timer>();
         (timer.minutes, timer.seconds) = (1, 0);
